@@ -156,7 +156,7 @@ namespace DorleLia
                 readerSettings.DtdProcessing = DtdProcessing.Ignore;
                 // Escaping keeps spaces and reserved characters of the username inside the user_id
                 // value.
-                using (XmlReader reader = XmlReader.Create("http://www.photosite.example/Synd-UserAlbums.rss.cfm?user_id=" + Uri.EscapeDataString(usernameBox.Text), readerSettings))
+                using (XmlReader reader = XmlReader.Create(Properties.Settings.Default.AlbumsUrl + Uri.EscapeDataString(usernameBox.Text), readerSettings))
                 {
                     albumDocument.Load(reader);
                 }

@@ -74,14 +74,14 @@ namespace DorleLia
             if (fileName.EndsWith(".jpg", true, System.Globalization.CultureInfo.CurrentUICulture) ||
                 fileName.EndsWith(".jpeg", true, System.Globalization.CultureInfo.CurrentUICulture))
             {
-                // AppendLine adds a second CRLF after this one. That blank line ends the part
-                // headers, and the photo bytes follow it.
-                startBuilder.AppendLine("Content-Type: image/jpeg\r\n");
+                // The second CRLF makes the blank line that ends the part headers, and the photo
+                // bytes follow it.
+                startBuilder.Append("Content-Type: image/jpeg\r\n\r\n");
             }
             if (fileName.EndsWith(".tif", true, System.Globalization.CultureInfo.CurrentUICulture) ||
                 fileName.EndsWith(".tiff", true, System.Globalization.CultureInfo.CurrentUICulture))
             {
-                startBuilder.AppendLine("Content-Type: image/tiff\r\n");
+                startBuilder.Append("Content-Type: image/tiff\r\n\r\n");
             }
 
             context.HeadBuffer = System.Text.Encoding.UTF8.GetBytes(startBuilder.ToString());

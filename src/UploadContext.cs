@@ -16,7 +16,7 @@ namespace DorleLia
         public UploadContext()
         {
             // Establish an HTTP connection for the upload
-            Request = (HttpWebRequest)HttpWebRequest.Create("https://www.dorlelia.com/ws/upload.cfm");
+            Request = (HttpWebRequest)HttpWebRequest.Create(Properties.Settings.Default.UploadUrl);
             Request.Method = "POST";
             // A value of -1 means no timeout for the request or the response.
             Request.Timeout = -1;
