@@ -82,12 +82,19 @@ namespace PhotoSite
                     reply = ex.Message;
                 }
 
-                byte[] bytes = new UTF8Encoding(false).GetBytes(reply);
-                context.Response.StatusCode = status;
-                context.Response.ContentType = "text/xml; charset=utf-8";
-                context.Response.ContentLength64 = bytes.Length;
-                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                context.Response.Close();
+                try
+                {
+                    byte[] bytes = new UTF8Encoding(false).GetBytes(reply);
+                    context.Response.StatusCode = status;
+                    context.Response.ContentType = "text/xml; charset=utf-8";
+                    context.Response.ContentLength64 = bytes.Length;
+                    context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                    context.Response.Close();
+                }
+                catch (Exception)
+                {
+                    // The client has gone; serve the next request.
+                }
             }
         }
 
