@@ -28,6 +28,7 @@ namespace DorleLia
         /// </summary>
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SettingsForm));
             this.cancelButton = new System.Windows.Forms.Button();
             this.backgroundWorker = new System.ComponentModel.BackgroundWorker();
@@ -44,7 +45,7 @@ namespace DorleLia
             this.createNewAlbumLabel = new System.Windows.Forms.Label();
             this.newAlbumNameBox = new System.Windows.Forms.TextBox();
             this.albumsView = new System.Windows.Forms.ListView();
-            this.imageList = new System.Windows.Forms.ImageList();
+            this.imageList = new System.Windows.Forms.ImageList(this.components);
             this.secondPageBack = new System.Windows.Forms.Button();
             this.secondPageNext = new System.Windows.Forms.Button();
             this.albumsLabel = new System.Windows.Forms.Label();
@@ -65,6 +66,7 @@ namespace DorleLia
             // backgroundWorker
             // 
             this.backgroundWorker.DoWork += new System.ComponentModel.DoWorkEventHandler(this.backgroundWorker_DoWork);
+            this.backgroundWorker.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.backgroundWorker_RunWorkerCompleted);
             // 
             // firstPageNext
             // 

@@ -30,6 +30,10 @@ namespace DorleLia
         /// </summary>
         public XmlDocument PersistentXml { get; set; }
 
+        // Set when Next is clicked while an earlier album load still runs: that load's albums are
+        // dropped, and the load starts again once it completes.
+        private bool reloadAlbums;
+
         /// <summary>
         /// Fills the fields and ticks Remember only when the stored username is longer than 2
         /// characters and the email longer than 3; otherwise the page starts blank.
@@ -99,7 +103,14 @@ namespace DorleLia
                 settingsPanelFirstPage.SendToBack();
                 albumsView.Items.Clear();
                 // Albums load on the worker thread; control updates from there go through Invoke.
-                backgroundWorker.RunWorkerAsync();
+                if (backgroundWorker.IsBusy)
+                {
+                    reloadAlbums = true;
+                }
+                else
+                {
+                    backgroundWorker.RunWorkerAsync();
+                }
             }
             else
             {
@@ -167,8 +178,11 @@ namespace DorleLia
                 // empty document then yields no albums.
                 this.Invoke(new MethodInvoker(() =>
                 {
-                    MessageBox.Show("Invalid username.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    settingsPanelFirstPage.BringToFront();
+                    if (!reloadAlbums)
+                    {
+                        MessageBox.Show("Invalid username.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        settingsPanelFirstPage.BringToFront();
+                    }
                 }));
             }
 
@@ -188,12 +202,24 @@ namespace DorleLia
                             viewItem.Font = new Font(this.Font.FontFamily, 11F, FontStyle.Regular);
                             this.Invoke(new MethodInvoker(() =>
                             {
-                                albumsView.Items.Add(viewItem);
-                                albumsView.Refresh();
+                                if (!reloadAlbums)
+                                {
+                                    albumsView.Items.Add(viewItem);
+                                    albumsView.Refresh();
+                                }
                             }));
                         }
                     }
                 }
+            }
+        }
+
+        private void backgroundWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            if (reloadAlbums)
+            {
+                reloadAlbums = false;
+                backgroundWorker.RunWorkerAsync();
             }
         }
     }

@@ -78,10 +78,15 @@ namespace DorleLia
                 // bytes follow it.
                 startBuilder.Append("Content-Type: image/jpeg\r\n\r\n");
             }
-            if (fileName.EndsWith(".tif", true, System.Globalization.CultureInfo.CurrentUICulture) ||
+            else if (fileName.EndsWith(".tif", true, System.Globalization.CultureInfo.CurrentUICulture) ||
                 fileName.EndsWith(".tiff", true, System.Globalization.CultureInfo.CurrentUICulture))
             {
                 startBuilder.Append("Content-Type: image/tiff\r\n\r\n");
+            }
+            else
+            {
+                // Any other file still needs the blank line that ends the part headers.
+                startBuilder.Append("\r\n");
             }
 
             context.HeadBuffer = System.Text.Encoding.UTF8.GetBytes(startBuilder.ToString());
@@ -170,11 +175,12 @@ namespace DorleLia
             // Closing the request stream finishes the request body before the response is
             // requested.
             cookie.RequestStream.Close();
-            WebResponse response = cookie.Request.GetResponse();
-            StreamReader responseStream = new StreamReader(response.GetResponseStream());
-            string responseText = responseStream.ReadToEnd();
-            responseStream.Close();
-            response.Close();
+            string responseText;
+            using (WebResponse response = cookie.Request.GetResponse())
+            using (StreamReader responseStream = new StreamReader(response.GetResponseStream()))
+            {
+                responseText = responseStream.ReadToEnd();
+            }
 
             XmlDocument document = new XmlDocument();
             // LoadXml throws if the reply is not well-formed XML.

@@ -27,9 +27,11 @@ namespace DorleLia
         /// </summary>
         public static void DisplayResults(IWin32Window parent, XmlDocument sessionXml)
         {
-            StatusForm statusForm = new StatusForm();
-            statusForm.sessionXml = sessionXml;
-            statusForm.ShowDialog(parent);
+            using (StatusForm statusForm = new StatusForm())
+            {
+                statusForm.sessionXml = sessionXml;
+                statusForm.ShowDialog(parent);
+            }
         }
     }
 }

@@ -84,7 +84,7 @@ namespace DorleLia.Tests
         [Fact]
         public void PublishSendsEveryPhotoOfTheSessionIntoOneNewAlbum()
         {
-            string[] files = { Photo("beach.jpg", 200000), Photo("dunes.jpg", 3000) };
+            string[] files = { Photo("beach.jpg", 200000), Photo("dunes.jpg", 3000), Photo("map.png", 4000) };
             XmlDocument session = Session("alice@example.com", "<NewAlbumName>Trip</NewAlbumName>", files);
 
             for (int i = 0; i < files.Length; i++)

@@ -39,8 +39,14 @@ namespace DorleLia.Tests
         private static void ClickNext(Form form)
         {
             BackgroundWorker worker = (BackgroundWorker)typeof(SettingsForm).GetField("backgroundWorker", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
-            Find<Button>(form, "firstPageNext").PerformClick();
-            Until(() => !worker.IsBusy);
+            try
+            {
+                Find<Button>(form, "firstPageNext").PerformClick();
+            }
+            finally
+            {
+                Until(() => !worker.IsBusy);
+            }
         }
 
         private static bool OnPageOne(Form form)
@@ -105,16 +111,25 @@ namespace DorleLia.Tests
             Assert.True(backOnPageOne);
 
             XmlDocument session = NewSession();
+            string dropped = "none";
+            int albums = 0;
             ListViewItem first = null;
             bool confirmed = ShowSettings(session, new XmlDocument(), form =>
             {
+                // Next, Back and Next again with the name mended, before the first load ends.
+                EnterAccount(form, "nobody");
+                Find<Button>(form, "firstPageNext").PerformClick();
+                Find<Button>(form, "secondPageBack").PerformClick();
                 EnterAccount(form, "alice");
-                ClickNext(form);
+                dropped = ErrorFrom(() => ClickNext(form));
+                albums = Find<ListView>(form, "albumsView").Items.Count;
                 first = Find<ListView>(form, "albumsView").Items[0];
                 first.Selected = true;
                 Find<Button>(form, "secondPageNext").PerformClick();
             });
 
+            Assert.Null(dropped);
+            Assert.Equal(1, albums);
             Assert.True(confirmed);
             Assert.Equal("Holiday", first.Text);
             Assert.Equal(1, first.Tag);
