@@ -29,7 +29,7 @@ namespace DorleLia
         private void InitializeComponent()
         {
             this.infoTextBox = new System.Windows.Forms.TextBox();
-            this.okButon = new System.Windows.Forms.Button();
+            this.okButton = new System.Windows.Forms.Button();
             this.infoPanel = new System.Windows.Forms.Panel();
             this.titleLabel = new System.Windows.Forms.Label();
             this.infoPanel.SuspendLayout();
@@ -47,16 +47,16 @@ namespace DorleLia
             this.infoTextBox.Size = new System.Drawing.Size(410, 184);
             this.infoTextBox.TabIndex = 2;
             // 
-            // okButon
+            // okButton
             // 
-            this.okButon.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
-            this.okButon.DialogResult = System.Windows.Forms.DialogResult.OK;
-            this.okButon.Location = new System.Drawing.Point(208, 331);
-            this.okButon.Name = "okButon";
-            this.okButon.Size = new System.Drawing.Size(75, 23);
-            this.okButon.TabIndex = 1;
-            this.okButon.Text = "OK";
-            this.okButon.UseVisualStyleBackColor = true;
+            this.okButton.Anchor = System.Windows.Forms.AnchorStyles.Bottom;
+            this.okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.okButton.Location = new System.Drawing.Point(208, 331);
+            this.okButton.Name = "okButton";
+            this.okButton.Size = new System.Drawing.Size(75, 23);
+            this.okButton.TabIndex = 1;
+            this.okButton.Text = "OK";
+            this.okButton.UseVisualStyleBackColor = true;
             // 
             // infoPanel
             // 
@@ -84,12 +84,12 @@ namespace DorleLia
             // 
             // StatusForm
             // 
-            this.AcceptButton = okButon;
+            this.AcceptButton = this.okButton;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(490, 365);
             this.Controls.Add(this.infoPanel);
-            this.Controls.Add(this.okButon);
+            this.Controls.Add(this.okButton);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
@@ -106,7 +106,7 @@ namespace DorleLia
         #endregion
 
         private System.Windows.Forms.TextBox infoTextBox;
-        private System.Windows.Forms.Button okButon;
+        private System.Windows.Forms.Button okButton;
         private System.Windows.Forms.Panel infoPanel;
         private System.Windows.Forms.Label titleLabel;
     }
