@@ -15,7 +15,7 @@ namespace DorleLia
         /// <param name="photoStream">Stream that contains the contents of the photo</param>
         /// <param name="sessionXml">The XML document that describes the entire session</param>
         /// <param name="mediaObjectId">Unique identifier of the media object</param>
-        /// <returns>A reference variable used to pass state across upload fragements</returns>
+        /// <returns>A reference variable used to pass state across upload fragments</returns>
         public static UploadContext PreparePhotoUpload(Stream photoStream, XmlDocument sessionXml, string mediaObjectId)
         {
             // Create a context variable to maintain the state of the upload
@@ -112,24 +112,24 @@ namespace DorleLia
         /// <summary>
         /// Transmits a chunk of the photo upload request
         /// </summary>
-        /// <param name="cookie">Context variable that maintains the state of the upload</param>
+        /// <param name="context">Context variable that maintains the state of the upload</param>
         /// <returns>True if more uploading is to be done, false if upload is complete</returns>
-        public static bool UploadChunk(UploadContext cookie)
+        public static bool UploadChunk(UploadContext context)
         {
             // CurrentPosition counts across head, photo and foot as one sequence. Each call writes
             // from only one of them, so a chunk never crosses a boundary.
-            if (cookie.CurrentPosition < cookie.HeadBuffer.LongLength)
+            if (context.CurrentPosition < context.HeadBuffer.LongLength)
             {
                 // Upload part of the header
-                int chunk = Math.Min(cookie.ChunkSize, (int)(cookie.HeadBuffer.LongLength - cookie.CurrentPosition));
-                int offset = Convert.ToInt32(cookie.CurrentPosition);
-                cookie.RequestStream.Write(cookie.HeadBuffer, offset, chunk);
-                cookie.CurrentPosition += chunk;
+                int chunk = Math.Min(context.ChunkSize, (int)(context.HeadBuffer.LongLength - context.CurrentPosition));
+                int offset = Convert.ToInt32(context.CurrentPosition);
+                context.RequestStream.Write(context.HeadBuffer, offset, chunk);
+                context.CurrentPosition += chunk;
             }
-            else if (cookie.CurrentPosition < cookie.HeadBuffer.LongLength + cookie.PhotoStream.Length)
+            else if (context.CurrentPosition < context.HeadBuffer.LongLength + context.PhotoStream.Length)
             {
                 // Upload part of the photo
-                int chunk = Math.Min(cookie.ChunkSize, (int)(cookie.HeadBuffer.LongLength + cookie.PhotoStream.Length - cookie.CurrentPosition));
+                int chunk = Math.Min(context.ChunkSize, (int)(context.HeadBuffer.LongLength + context.PhotoStream.Length - context.CurrentPosition));
                 byte[] buffer = new byte[chunk];
 
                 // Continue reading until the entire buffer is full
@@ -139,7 +139,7 @@ namespace DorleLia
                 // chunk is filled.
                 while (remaining > 0)
                 {
-                    int got = cookie.PhotoStream.Read(buffer, offset, remaining);
+                    int got = context.PhotoStream.Read(buffer, offset, remaining);
                     if (got <= 0)
                     {
                         throw new EndOfStreamException(string.Format("End of file reached with {0} bytes left to read", remaining));
@@ -149,37 +149,37 @@ namespace DorleLia
                 }
 
                 // Upload whatever we read          
-                cookie.RequestStream.Write(buffer, 0, chunk);
-                cookie.CurrentPosition += chunk;
+                context.RequestStream.Write(buffer, 0, chunk);
+                context.CurrentPosition += chunk;
             }
             else
             {
                 // Upload part of the footer
-                int chunk = Math.Min(cookie.ChunkSize, (int)(cookie.HeadBuffer.LongLength + cookie.PhotoStream.Length + cookie.FootBuffer.LongLength - cookie.CurrentPosition));
+                int chunk = Math.Min(context.ChunkSize, (int)(context.HeadBuffer.LongLength + context.PhotoStream.Length + context.FootBuffer.LongLength - context.CurrentPosition));
                 // This is the position within the footer, found by subtracting the head and photo
                 // lengths.
-                int offset = Convert.ToInt32(cookie.CurrentPosition - cookie.HeadBuffer.LongLength - cookie.PhotoStream.Length);
-                cookie.RequestStream.Write(cookie.FootBuffer, offset, chunk);
-                cookie.CurrentPosition += chunk;
+                int offset = Convert.ToInt32(context.CurrentPosition - context.HeadBuffer.LongLength - context.PhotoStream.Length);
+                context.RequestStream.Write(context.FootBuffer, offset, chunk);
+                context.CurrentPosition += chunk;
             }
-            return (cookie.CurrentPosition < cookie.HeadBuffer.LongLength + cookie.PhotoStream.Length + cookie.FootBuffer.LongLength);
+            return (context.CurrentPosition < context.HeadBuffer.LongLength + context.PhotoStream.Length + context.FootBuffer.LongLength);
         }
 
         /// <summary>
         /// Gets the completed response from the request
         /// </summary>
-        /// <param name="cookie">The context variable containing state</param>
+        /// <param name="context">The context variable containing state</param>
         /// <returns>A document containing the response from the server</returns>
-        public static XmlDocument GetUploadResult(UploadContext cookie)
+        public static XmlDocument GetUploadResult(UploadContext context)
         {
             // Closing the request stream finishes the request body before the response is
             // requested.
-            cookie.RequestStream.Close();
+            context.RequestStream.Close();
             string responseText;
-            using (WebResponse response = cookie.Request.GetResponse())
-            using (StreamReader responseStream = new StreamReader(response.GetResponseStream()))
+            using (WebResponse response = context.Request.GetResponse())
+            using (StreamReader responseReader = new StreamReader(response.GetResponseStream()))
             {
-                responseText = responseStream.ReadToEnd();
+                responseText = responseReader.ReadToEnd();
             }
 
             XmlDocument document = new XmlDocument();
