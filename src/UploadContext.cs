@@ -18,8 +18,7 @@ namespace DorleLia
             // Establish an HTTP connection for the upload
             Request = (HttpWebRequest)HttpWebRequest.Create(Properties.Settings.Default.UploadUrl);
             Request.Method = "POST";
-            // A value of -1 means no timeout for the request or the response.
-            Request.Timeout = -1;
+            Request.Timeout = System.Threading.Timeout.Infinite;
 
             // Initialize all variables
             HeadBuffer = null;
